@@ -193,9 +193,7 @@ public class GameManager : MonoBehaviour
         
 
         roundText.text = "Congratulations! You made it to";
-        // The round number has already been advanced when this runs, so the value is one less than
-        // the counter.
-        mainText.text = $"Round {round - 1}";
+        mainText.text = $"Round {round}";
 
         startOverText.text = "Press R to Restart!";
         

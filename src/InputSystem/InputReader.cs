@@ -75,6 +75,7 @@ namespace InputSystem {
             if (inputActions == null) {
                 inputActions = new InputSystem_Actions();
                 inputActions.Player.SetCallbacks(this);
+                inputActions.QuickTime.SetCallbacks(this);
             }
 
             Move = new Vector2InputData { InputAction = inputActions.Player.Move };
@@ -92,6 +93,7 @@ namespace InputSystem {
             Third = new BoolInputData { InputAction = inputActions.QuickTime.Third };
             Fourth = new BoolInputData { InputAction = inputActions.QuickTime.Fourth };
             Analog = new Vector2InputData { InputAction = inputActions.QuickTime.Analog };
+            Cancel = new BoolInputData { InputAction = inputActions.QuickTime.Cancel };
         
             // Enables everything; the next line leaves only Player active.
             inputActions.Enable();

@@ -13,12 +13,17 @@ namespace ScriptableVariables {
         private UnityEvent<T> OnChange;
     
         /// <summary>
-        /// Reads and writes go straight to the assigned variable asset, which must be set.
+        /// Reads and writes go straight to the assigned variable asset, which must be set. A write
+        /// invokes OnChange with the new value.
         /// </summary>
         public T Value
         {
             get => Variable.Value;
-            set => Variable.Value = value;
+            set
+            {
+                Variable.Value = value;
+                OnChange.Invoke(value);
+            }
         }
     }
 }

@@ -1,0 +1,7 @@
+namespace EventsSystem.EventChannel
+{
+    public interface IEventListener<T>
+    {
+        void Raise(T value);
+    }
+}
