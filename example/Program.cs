@@ -84,6 +84,8 @@ public static class Program
             shown.AddRange(Scenes.Microgames.Where(game => game.Value.activeInHierarchy).Select(game => $"live: {game.Key}"));
         }
         var screen = string.Join(" | ", shown);
-        if (screen != Screen) Console.WriteLine($"[{Time.time:F2}s] {Screen = screen}");
+        if (screen == Screen) return;
+        Screen = screen;
+        Console.WriteLine($"[{Time.time:F2}s] {(screen == "" ? "(blank)" : screen)}");
     }
 }

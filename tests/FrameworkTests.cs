@@ -93,18 +93,19 @@ public class FrameworkTests
         var player = reader.inputActions.Player;
         var quickTime = reader.inputActions.QuickTime;
         player.Jump.Press();
+        Assert.True(reader.Jump.Value);
+        player.Jump.Release();
         player.Move.Move(new Vector2(1, 0));
         quickTime.First.Press();
-        Assert.Equal(new[] { true }, jumps);
-        Assert.True(reader.Jump.Value);
+        Assert.Equal(new[] { true, false }, jumps);
         Assert.Equal(new Vector2(1, 0), reader.Direction);
         Assert.False(reader.First.Value);
 
         reader.EnableQuickTimeActions();
-        player.Jump.Release();
+        player.Jump.Press();
         quickTime.First.Press();
         quickTime.Cancel.Press();
-        Assert.True(reader.Jump.Value);
+        Assert.False(reader.Jump.Value);
         Assert.True(reader.First.Value);
         Assert.True(reader.Cancel.Value);
     }

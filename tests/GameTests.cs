@@ -41,6 +41,7 @@ public class GameTests
         Play("play");
         WaitFor("Round");
         Assert.Matches(@"^Round 1 \| (Pop the bubbles!|Find the light!|Shed it all!)$", Program.Screen);
+        Assert.False(Cursor.visible);
         Assert.Contains("can't do 'fly' here", output.ToString());
         Assert.Contains("♪ next game", output.ToString());
     }
