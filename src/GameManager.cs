@@ -134,10 +134,10 @@ public class GameManager : MonoBehaviour
         // animate to success or fail
         if (!currentMicrogame.Succeeded)
         {
-            // The index is taken before lives is decremented. With 4 lives the first failure
-            // breaks image 0, the next breaks image 1, and so on. This assumes lives never exceeds
-            // 4 and that healthImages has at least 4 entries.
-            healthImages[4 - lives].sprite = brokenHeartSprite;
+            // The index is taken before lives is decremented. The first failure breaks image 0,
+            // the next breaks image 1, and so on. This assumes healthImages has at least
+            // startingLives entries.
+            healthImages[startingLives - lives].sprite = brokenHeartSprite;
             lives -= 1;
             
             await FailedGameAnimation();

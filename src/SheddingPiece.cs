@@ -72,6 +72,7 @@ public class SheddingPiece : MonoBehaviour
     {
         // Swapping the clip means the next Initialize must restore hitClip.
         audioSource.clip = shedClip;
+        shakeTween.Kill();
 
 
         audioSource.Play();

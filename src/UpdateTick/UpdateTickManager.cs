@@ -24,8 +24,8 @@ namespace UpdateTick {
 
         void Update()
         {
-            for (var i = 0; i < UpdateTickers.Count; i++)
-                UpdateTickers[i].Tick(Time.deltaTime);
+            foreach (var ticker in UpdateTickers.ToArray())
+                ticker.Tick(Time.deltaTime);
         }
     }
 }
